@@ -1,0 +1,25 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[RequireComponent (typeof(ParticleSystem))]
+public class CFX_AutoDestructShuriken : MonoBehaviour {
+	
+	public bool OnlyDeactivate;
+	
+	void OnEnable()
+	{
+		// The string form of StartCoroutine lets the coroutine be stopped by name.
+		StartCoroutine("CheckIfAlive");
+	}
+	
+
+	IEnumerator CheckIfAlive () {
+		yield return new WaitForSeconds(0.5f);
+
+			// The effect is destroyed half a second after it is enabled, whatever OnlyDeactivate
+			// is set to.
+			DestroyImmediate(this.gameObject);
+	}
+
+}
