@@ -27,9 +27,10 @@ public class Play {
 	}
 
 	public static GameObject Find(string name) {
-		foreach (GameObject g in Host.SceneObjects())
-			if (g.name == name)
-				return g;
-		return null;
+		return System.Linq.Enumerable.FirstOrDefault(Host.SceneObjects(), g => g.name == name);
+	}
+
+	public static int Count(string namePrefix) {
+		return System.Linq.Enumerable.Count(Host.SceneObjects(), g => g.name.StartsWith(namePrefix));
 	}
 }
