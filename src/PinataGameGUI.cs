@@ -323,6 +323,10 @@ public class PinataGameGUI : MonoBehaviour {
 			} else {
 				PlayerPrefs.SetInt("multiplier", 0);
 			}
+
+			// The candy game follows once the victory animation has stopped.
+			if (!victory.animation.isPlaying)
+				Application.LoadLevel("CandyScene");
 		}
 	}
 }
