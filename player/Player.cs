@@ -96,6 +96,9 @@ public partial class Player {
 				if (r.material.color.a < 1)
 					line += " alpha " + r.material.color.a.ToString("0.###");
 			}
+			Animation a = g.GetComponent<Animation>();
+			if (a != null && a.enabled && a.isPlaying)
+				line += " playing";
 			MeshFilter m = g.GetComponent<MeshFilter>();
 			if (m != null && m.mesh != null)
 				line += " mesh " + m.mesh.name;
