@@ -5,15 +5,6 @@ public class CandyGameTests {
 	const string Pause = "tap 600 40", Upper = "tap 320 440", Lower = "tap 320 590";
 	const string Piece = @"(Cluster|LoliP|Square|Oval|Round|Sugus|PinataPice\d)\(Clone\) at \d+,\d+ material ";
 
-	static Transform Kid() {
-		return GameObject.FindGameObjectWithTag("children").transform;
-	}
-
-	// Drops a piece from the game's prefab just above the kid, or lanes to its side.
-	static void Drop(string piece, float lanes = 0) {
-		Object.Instantiate(Resources.Load("Prefabs/" + piece), Kid().position + new Vector3(lanes * 1.6f, 2, 0), Quaternion.identity);
-	}
-
 	[Fact]
 	public void AfterAWinCandiesFallFasterUntilClayEndsTheGameWithTheScoreStored() {
 		Play play = new Play("MainGame", ("isFirstGame", 1));
@@ -34,13 +25,13 @@ public class CandyGameTests {
 	public void ACaughtCandyScoresFillsTheMeterAndPlaysItsNoteAMissedOneDrainsIt() {
 		Play play = new Play("CandyScene");
 		play.Do("wait 0.1");
-		Drop("Oval");
+		Play.Drop("Oval");
 		string caught = play.Do("wait 0.5");
 		Assert.Equal(1, SecondScene.score);
 		Assert.Equal(1, CandyGameGUI.sugarRush);
 		Assert.Contains("sound Note1", caught);
 		Assert.Matches("sound mmmNina", caught);
-		Drop("Oval", 2);
+		Play.Drop("Oval", 2);
 		play.Do("wait 1.5");
 		Assert.Equal(0, CandyGameGUI.sugarRush);
 		Assert.Equal(1, SecondScene.score);
@@ -51,10 +42,10 @@ public class CandyGameTests {
 		Play play = new Play("CandyScene");
 		play.Do("wait 0.1");
 		CandyGameGUI.sugarRush = 9;
-		Drop("Round");
+		Play.Drop("Round");
 		Assert.Contains("sound sugarRush1", play.Do("wait 0.5"));
 		Assert.True(CandyGameGUI.isSugarRush);
-		Drop("PinataPice2");
+		Play.Drop("PinataPice2");
 		Assert.Matches("sound hitEffects.*\nsound hiNina", play.Do("wait 0.5"));
 		Assert.False(CandyGameGUI.isSugarRush);
 		Assert.Equal(1, ChildrenController.hp);
@@ -65,7 +56,7 @@ public class CandyGameTests {
 	public void ClayCaughtWithoutARushEndsTheGame() {
 		Play play = new Play("CandyScene");
 		play.Do("wait 0.1");
-		Drop("PinataPice3");
+		Play.Drop("PinataPice3");
 		play.Do("wait 0.5");
 		Assert.Equal(0, ChildrenController.hp);
 		Assert.Contains("scene ScoreScene loaded", play.Do("wait 2.1"));
@@ -80,7 +71,7 @@ public class CandyGameTests {
 		Assert.Equal(1, ChildrenController.rail);
 		play.Do(left, "wait 0.2", left, "wait 0.2");
 		Assert.Equal(4, ChildrenController.rail);
-		Assert.Equal(SecondScene.railCenter[4].x, Kid().position.x, 3);
+		Assert.Equal(SecondScene.railCenter[4].x, Play.Kid().position.x, 3);
 		play.Do(right, "wait 0.2");
 		Assert.Equal(0, ChildrenController.rail);
 		play.Do(other, "wait 0.2", "tap 320 700", "wait 0.2");

@@ -30,6 +30,15 @@ public class Play {
 		return System.Linq.Enumerable.FirstOrDefault(Host.SceneObjects(), g => g.name == name);
 	}
 
+	public static Transform Kid() {
+		return GameObject.FindGameObjectWithTag("children").transform;
+	}
+
+	// Drops a piece of the game's own prefab just above the kid, or lanes to its side.
+	public static void Drop(string piece, float lanes = 0) {
+		Object.Instantiate(Resources.Load("Prefabs/" + piece), Kid().position + new Vector3(lanes * 1.6f, 2, 0), Quaternion.identity);
+	}
+
 	public static int Count(string namePrefix) {
 		return System.Linq.Enumerable.Count(Host.SceneObjects(), g => g.name.StartsWith(namePrefix));
 	}
