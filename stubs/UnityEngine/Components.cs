@@ -70,7 +70,6 @@ namespace UnityEngine {
 			}
 			if (near > far)
 				return false;
-			hitInfo.distance = near;
 			hitInfo.point = ray.origin + ray.direction * near;
 			return true;
 		}
@@ -206,7 +205,8 @@ namespace UnityEngine {
 
 	// Perspective, looking along +z from its position, with the screen's pixels.
 	public class Camera : Behaviour {
-		public float fieldOfView = 60, nearClipPlane = 0.3f;
+		const float FieldOfView = 60;
+		public float nearClipPlane = 0.3f;
 
 		public int pixelWidth { get { return Screen.width; } }
 		public int pixelHeight { get { return Screen.height; } }
@@ -221,7 +221,7 @@ namespace UnityEngine {
 		public static Camera mainCamera { get { return main; } }
 
 		float HalfHeight(float depth) {
-			return depth * (float)Math.Tan(fieldOfView * Math.PI / 360);
+			return depth * (float)Math.Tan(FieldOfView * Math.PI / 360);
 		}
 
 		float Aspect { get { return (float)pixelWidth / pixelHeight; } }

@@ -24,7 +24,6 @@ namespace UnityEngine {
 		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object o) { return (object)this == o; }
 		public override int GetHashCode() { return id; }
-		public override string ToString() { return name; }
 
 		internal Object Copy() {
 			Object c = (Object)MemberwiseClone();
@@ -40,9 +39,10 @@ namespace UnityEngine {
 			return Host.Clone(original, position);
 		}
 
+		// The scripts destroy whole objects only.
 		public static void DestroyImmediate(Object obj) {
 			if (obj)
-				Host.Destroy(obj as GameObject ?? ((Component)obj).gameObject);
+				Host.Destroy((GameObject)obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target) {
@@ -154,7 +154,7 @@ namespace UnityEngine {
 
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
+		public string tag { get { return owner.tag; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }

@@ -178,11 +178,9 @@ namespace UnityEngine {
 		}
 	}
 
-	public class YieldInstruction {}
+	public class Coroutine {}
 
-	public class Coroutine : YieldInstruction {}
-
-	public class WaitForSeconds : YieldInstruction {
+	public class WaitForSeconds {
 		internal float seconds;
 
 		public WaitForSeconds(float seconds) {

@@ -4,11 +4,11 @@ using System;
 
 namespace UnityEngine {
 
-	public enum KeyCode { None, A, Escape }
+	public enum KeyCode { A, Escape }
 	public enum RuntimePlatform { Android }
-	public enum ForceMode { Force, Impulse }
-	public enum ConfigurableJointMotion { Locked, Limited, Free }
-	public enum Space { World, Self }
+	public enum ForceMode { Impulse }
+	public enum ConfigurableJointMotion { Free, Locked }
+	public enum Space { World }
 
 	public struct Vector2 {
 		public float x, y;
@@ -27,8 +27,6 @@ namespace UnityEngine {
 			this.y = y;
 			this.z = z;
 		}
-
-		public Vector3(float x, float y) : this(x, y, 0) {}
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : new Vector3(); } }
@@ -49,7 +47,6 @@ namespace UnityEngine {
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		// As in Unity, two vectors closer than 1e-5 are equal.
@@ -57,7 +54,6 @@ namespace UnityEngine {
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
-		public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
 	}
 
 	public struct Quaternion {
@@ -112,7 +108,6 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Mathf {
