@@ -22,7 +22,7 @@ namespace UnityEngine {
 		internal static string pendingLevel;
 		static readonly List<GameObject> roots = new List<GameObject>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		static Dictionary<long, Collider[]> touching = new Dictionary<long, Collider[]>();
+		static Dictionary<(int, int), Collider[]> touching = new Dictionary<(int, int), Collider[]>();
 		static int frame;
 
 		// Clears the scene, the registrations, time and input; stored preferences stay, as on a device.
@@ -88,7 +88,8 @@ namespace UnityEngine {
 			return all;
 		}
 
-		static void Collect(GameObject g, List<GameObject> all) {
+		// The object and its descendants, depth first.
+		internal static void Collect(GameObject g, List<GameObject> all) {
 			all.Add(g);
 			foreach (Transform c in g.transform.children.ToArray())
 				Collect(c.gameObject, all);
@@ -177,29 +178,29 @@ namespace UnityEngine {
 		// Enter and exit go to the scripts of both objects when two enabled colliders start or stop overlapping.
 		static void Triggers() {
 			List<Collider> all = Live<Collider>().FindAll(c => c.enabled);
-			Dictionary<long, Collider[]> now = new Dictionary<long, Collider[]>();
+			Dictionary<(int, int), Collider[]> now = new Dictionary<(int, int), Collider[]>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++) {
 					Collider a = all[i], b = all[j];
 					Vector3 d = a.transform.position - b.transform.position, h = a.Half + b.Half;
 					if (Math.Abs(d.x) < h.x && Math.Abs(d.y) < h.y && Math.Abs(d.z) < h.z)
-						now[Math.Min(a.id, b.id) * 1000000L + Math.Max(a.id, b.id)] = new[] { a, b };
+						now[(Math.Min(a.id, b.id), Math.Max(a.id, b.id))] = new[] { a, b };
 				}
-			Dictionary<long, Collider[]> before = touching;
+			Dictionary<(int, int), Collider[]> before = touching;
 			touching = now;
-			foreach (KeyValuePair<long, Collider[]> p in now)
+			foreach (KeyValuePair<(int, int), Collider[]> p in now)
 				if (!before.ContainsKey(p.Key))
 					Touch(p.Value, "OnTriggerEnter");
-			foreach (KeyValuePair<long, Collider[]> p in before)
+			foreach (KeyValuePair<(int, int), Collider[]> p in before)
 				if (!now.ContainsKey(p.Key) && Array.TrueForAll(p.Value, c => Alive(c) && c.enabled))
 					Touch(p.Value, "OnTriggerExit");
 		}
 
+		// Each side hears of the other, unless the first one's script has destroyed either.
 		static void Touch(Collider[] pair, string message) {
-			if (Alive(pair[0]) && Alive(pair[1]))
-				SendAll(pair[0].gameObject, message, pair[1]);
-			if (Alive(pair[0]) && Alive(pair[1]))
-				SendAll(pair[1].gameObject, message, pair[0]);
+			for (int i = 0; i < 2; i++)
+				if (Alive(pair[0]) && Alive(pair[1]))
+					SendAll(pair[i].gameObject, message, pair[1 - i]);
 		}
 
 		internal static MethodInfo Method(Type type, string name, int parameters) {

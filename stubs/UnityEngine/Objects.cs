@@ -39,17 +39,14 @@ namespace UnityEngine {
 			return Host.Clone(original, position);
 		}
 
-		// The scripts destroy whole objects only.
+		// The scripts destroy and keep whole objects only, and keep root objects.
 		public static void DestroyImmediate(Object obj) {
 			if (obj)
 				Host.Destroy((GameObject)obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target) {
-			Transform t = (target as GameObject ?? ((Component)target).gameObject).transform;
-			while (t.parent != null)
-				t = t.parent;
-			t.gameObject.kept = true;
+			((GameObject)target).kept = true;
 		}
 	}
 
@@ -121,17 +118,14 @@ namespace UnityEngine {
 		}
 
 		public T[] GetComponentsInChildren<T>() where T : Component {
+			List<GameObject> tree = new List<GameObject>();
+			Host.Collect(this, tree);
 			List<T> found = new List<T>();
-			Collect(this, found);
+			foreach (GameObject g in tree)
+				foreach (Component c in g.components)
+					if (c is T)
+						found.Add((T)c);
 			return found.ToArray();
-		}
-
-		static void Collect<T>(GameObject g, List<T> found) where T : Component {
-			foreach (Component c in g.components)
-				if (c is T)
-					found.Add((T)c);
-			foreach (Transform child in g.transform.children)
-				Collect(child.gameObject, found);
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag) {
