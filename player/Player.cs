@@ -83,9 +83,10 @@ public partial class Player {
 		output.WriteLine("scene " + Application.loadedLevelName + " at " + Time.time.ToString("0.00") + " s");
 		foreach (string d in Host.Drawn)
 			output.WriteLine("  " + d);
+		Camera cam = Camera.main;
 		foreach (GameObject g in Host.SceneObjects()) {
 			Renderer r = g.GetComponent<Renderer>();
-			Vector2? p = Host.ScreenPoint(g.transform.position);
+			Vector2? p = Host.ScreenPoint(cam, g.transform.position);
 			if (!g.activeInHierarchy || p == null || r == null && g.GetComponent<Collider>() == null)
 				continue;
 			string line = "  " + g.name + " at " + p.Value.x.ToString("0") + "," + p.Value.y.ToString("0");

@@ -109,9 +109,8 @@ namespace UnityEngine {
 			return !c.destroyed && c.gameObject.activeInHierarchy;
 		}
 
-		// The GUI point of a world position that the main camera sees, or null.
-		public static Vector2? ScreenPoint(Vector3 world) {
-			Camera cam = Camera.main;
+		// The GUI point of a world position that the camera sees, or null.
+		public static Vector2? ScreenPoint(Camera cam, Vector3 world) {
 			if (cam == null)
 				return null;
 			Vector3 s = cam.WorldToScreenPoint(world);
@@ -147,8 +146,9 @@ namespace UnityEngine {
 					a.Advance(Time.deltaTime);
 			if (fixedStep)
 				Triggers();
+			Camera main = Camera.main;
 			foreach (Renderer r in Live<Renderer>()) {
-				bool visible = ScreenPoint(r.transform.position) != null;
+				bool visible = ScreenPoint(main, r.transform.position) != null;
 				if (Alive(r) && visible != r.visible) {
 					r.visible = visible;
 					SendAll(r.gameObject, visible ? "OnBecameVisible" : "OnBecameInvisible", null);
