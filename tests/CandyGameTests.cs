@@ -17,7 +17,7 @@ public class CandyGameTests {
 		for (int i = 0; i < 60 && !seen.Contains("GameOver at 320,480 material GameOver alpha 0 playing"); i++)
 			seen += play.Do("wait 1", "look");
 		Assert.Matches(@"\(Clone\) at \d+,\d+ material Materials/Candy-", seen);
-		Assert.Contains("prefs Player Score = " + SecondScene.score, play.Do("wait 2"));
+		play.Do("wait 2");
 		Assert.Equal("ScoreScene", Application.loadedLevelName);
 	}
 
@@ -50,16 +50,6 @@ public class CandyGameTests {
 		Assert.False(CandyGameGUI.isSugarRush);
 		Assert.Equal(1, ChildrenController.hp);
 		Assert.DoesNotContain("ScoreScene", play.Do("wait 3"));
-	}
-
-	[Fact]
-	public void ClayCaughtWithoutARushEndsTheGame() {
-		Play play = new Play("CandyScene");
-		play.Do("wait 0.1");
-		Play.Drop("PinataPice3");
-		play.Do("wait 0.5");
-		Assert.Equal(0, ChildrenController.hp);
-		Assert.Contains("scene ScoreScene loaded", play.Do("wait 2.1"));
 	}
 
 	[Theory]

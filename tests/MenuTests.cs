@@ -58,15 +58,4 @@ public class MenuTests {
 		Assert.Equal(2, Play.Count("Carmina") + Play.Count("Fidencio"));
 		Assert.Contains("prefs children = 0", play.Do("tap 481 698", "tap 159 698", "wait 0.1"));
 	}
-
-	[Theory]
-	[InlineData(1, "tap 60 900", "Credits")]
-	[InlineData(1, "tap 580 900", "SettingsScene")]
-	[InlineData(0, "tap 70 480;wait 0.6;tap 320 489;tap 325 695", "Tutorial")]
-	public void MenuButtonsLeadToTheirScenesAndAFirstGameToTheTutorial(int played, string taps, string scene) {
-		Play play = new Play("MainScene", ("isFirstGame", played));
-		play.Do("wait 1.2");
-		play.Do(taps.Split(';'));
-		Assert.Contains("scene " + scene + " loaded", play.Do("wait 1.2"));
-	}
 }

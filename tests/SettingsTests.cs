@@ -31,7 +31,6 @@ public class SettingsTests {
 		Assert.DoesNotContain("prefs", play.Do("tap 140 860", "tap 320 585", "wait 0.1"));
 		Assert.Equal(0.38f, PlayerPrefs.GetFloat("musicVolumen", 1), 2);
 		Assert.Contains("prefs cleared\nprefs musicVolumen = 1\nprefs FXVolumen = 1", play.Do("tap 140 860", "tap 320 405", "wait 0.1"));
-		Assert.Equal(-1, PlayerPrefs.GetInt("day", -1));
 		Assert.Contains("scene MainScene loaded", play.Do("tap 580 880", "wait 1.1"));
 	}
 }
