@@ -75,12 +75,9 @@ namespace UnityEngine {
 		}
 	}
 
-	// Nothing is simulated: the last force is only kept.
+	// Nothing is simulated.
 	public class Rigidbody : Component {
-		internal Vector3 force;
-
 		public void AddForce(Vector3 force, ForceMode mode) {
-			this.force = force;
 		}
 	}
 
@@ -90,10 +87,8 @@ namespace UnityEngine {
 
 	public class ParticleSystem : Component {
 		public bool enableEmission = true;
-		public bool isPlaying;
 
 		public void Play(bool withChildren) {
-			isPlaying = true;
 		}
 	}
 

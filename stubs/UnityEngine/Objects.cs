@@ -237,7 +237,7 @@ namespace UnityEngine {
 
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3(1, 1, 1);
-		// Kept for Rotate; nothing reads it.
+		// Kept by Rotate; clones copy it and the menu's test reads it.
 		public Vector3 eulerAngles;
 
 		public Transform parent {

@@ -7,7 +7,7 @@ namespace UnityEngine {
 	public enum KeyCode { A, Escape }
 	public enum RuntimePlatform { Android }
 	public enum ForceMode { Impulse }
-	public enum ConfigurableJointMotion { Free, Locked }
+	public enum ConfigurableJointMotion { Locked }
 	public enum Space { World }
 
 	public struct Vector2 {
@@ -57,9 +57,7 @@ namespace UnityEngine {
 	}
 
 	public struct Quaternion {
-		public float x, y, z, w;
-
-		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
+		public static Quaternion identity { get { return new Quaternion(); } }
 	}
 
 	public struct Color {
