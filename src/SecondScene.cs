@@ -102,8 +102,7 @@ public class SecondScene : MonoBehaviour {
 	    // The piñata chance is 1 - fall: 10% at the start, rising to about 47.5% once fall stops
 	    // dropping below 0.55.
 	    if (Random.value >= fall) {
-			// The int range yields only 1 to 3, so case 4 is never taken.
-			switch (Random.Range(1, 4)) {
+			switch (Random.Range(1, 5)) {
 			case 1:
 				Instantiate(Resources.Load("Prefabs/PinataPice1"), railCenter[rail], Quaternion.identity);
 				break;
