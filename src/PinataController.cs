@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class PinataController : MonoBehaviour {
 	public static int price;
 	public static int hp;
-	public static bool isLocked;
+	public bool isLocked;
 	public static int intPinataStatic;
 
 	private GameObject particles;
@@ -78,8 +78,8 @@ public class PinataController : MonoBehaviour {
 		isMainScene = false;
 		// intPinata indexes both pricesArray and materialsNameArray, so it must be within 0 to 11.
 		price = pricesArray[intPinata];
-		// price, hp, isLocked and intPinataStatic are static, so every instance shares them and
-		// the last one to run Start or Update sets them.
+		// price, hp and intPinataStatic are static, so every instance shares them; a tapped
+		// figure on the menu sets price and intPinataStatic again to its own.
 		intPinataStatic = intPinata;
 
 
@@ -143,6 +143,8 @@ public class PinataController : MonoBehaviour {
 			if (Input.GetMouseButtonDown (0)) {
 				rayoCam = Camera.main.ScreenPointToRay (Input.mousePosition);
 				if (collider.Raycast (rayoCam, out hit, 1000.0f)){
+					price = pricesArray[intPinata];
+					intPinataStatic = intPinata;
 					if (isLocked) {
 						MainGUI.isBuying = true;
 					} else {

@@ -48,6 +48,14 @@ public class MenuTests {
 		Assert.Contains("material Materials/DarkMaterial", play.Do(Back, "look"));
 	}
 
+	[Theory]
+	[InlineData(1, "label \"Price 50\"")]
+	[InlineData(0, "texture GUI/Bio_1")]
+	public void ThePiñataTappedAsItSlidesOutOpensItsOwnPanel(int locked, string panel) {
+		Play play = new Play("MainScene", ("isFirstGame", 1), ("isPinata1Locked", locked));
+		Assert.Contains(panel, play.Do("wait 1.2", Left, "wait 0.04", "tap 385 537", "look"));
+	}
+
 	[Fact]
 	public void TappingTheIdleKidSwapsTheTwo() {
 		Play play = new Play("MainScene", ("isFirstGame", 1));
