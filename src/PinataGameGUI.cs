@@ -280,9 +280,7 @@ public class PinataGameGUI : MonoBehaviour {
 		}
 		
 		if(Application.platform == RuntimePlatform.Android) {
-			// GetKey fires on every frame the key is held, so a long press flips the pause state
-			// repeatedly.
-			if(Input.GetKey(KeyCode.Escape) && !isLost) {
+			if(Input.GetKeyDown(KeyCode.Escape) && !isLost) {
 				if(isPaused) {								
 					isPaused = false;
 				} else {
