@@ -29,6 +29,7 @@ public class PinataController : MonoBehaviour {
 	private bool victoryBack;
 	private int pinataIndex;
 	private bool isDev; 
+	private bool pressed = true;
     private int[] limits;
     private int[] pricesArray = new int[] { 0, 50, 100, 200, 100, 100, 100, 100, 100, 400, 400, 0 };
 
@@ -135,12 +136,16 @@ public class PinataController : MonoBehaviour {
     }
 
     void FixedUpdate () {
+		// A press counts once, in the first fixed step that sees it held, however many steps a frame
+		// runs; one already held at the figure's first step does not count.
+		bool tap = Input.GetMouseButton (0) && !pressed;
+		pressed = Input.GetMouseButton (0);
 
 		if (isMainScene) {
 			transform.Rotate (new Vector3(0,1,0), 20 * Time.deltaTime, Space.World);
 
 			// Pinata Selection
-			if (Input.GetMouseButtonDown (0)) {
+			if (tap) {
 				rayoCam = Camera.main.ScreenPointToRay (Input.mousePosition);
 				if (collider.Raycast (rayoCam, out hit, 1000.0f)){
 					price = pricesArray[intPinata];
@@ -154,7 +159,7 @@ public class PinataController : MonoBehaviour {
 				}
 			}
 		} else if (isTutorial) {
-			if (Input.GetMouseButtonDown (0) && Tutorial.isTap) {
+			if (tap && Tutorial.isTap) {
 				if (transform.position.z <= initPos) {
 					rayoCam = Camera.main.ScreenPointToRay (Input.mousePosition);
 					if (collider.Raycast (rayoCam, out hit, 1000.0f)) {
@@ -187,7 +192,7 @@ public class PinataController : MonoBehaviour {
 				}
 			}
 		} else if (isCreditsScene) {
-			if (Input.GetMouseButtonDown (0)) {
+			if (tap) {
 				if (transform.position.z <= initPos) {
 					rayoCam = Camera.main.ScreenPointToRay (Input.mousePosition);
 					if (collider.Raycast (rayoCam, out hit, 1000.0f)) {
@@ -213,7 +218,7 @@ public class PinataController : MonoBehaviour {
 				}
 			}
 		} else {
-			if (PinataGameGUI.isGameStart && Input.GetMouseButtonDown(0) && !PinataGameGUI.isLost){
+			if (PinataGameGUI.isGameStart && tap && !PinataGameGUI.isLost){
 				Debug.Log("Hit1");
 				if (transform.position.z <= initPos){
 					rayoCam = Camera.main.ScreenPointToRay(Input.mousePosition);
