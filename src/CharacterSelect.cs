@@ -56,7 +56,7 @@ public class CharacterSelect : MonoBehaviour {
 			}
 			// Every unselected Ready object sees the shared flag and reverts to Idle; it clears
 			// the flag so the swap happens once per selection.
-			if (MainGUI.selectC && !selected) {
+			if (MainGUI.selectC && !selected && (gameObject.name == "CarminaReady(Clone)" || gameObject.name == "FidencioReady(Clone)")) {
 				if (gameObject.name == "CarminaReady(Clone)") {
 					Instantiate(Resources.Load("Prefabs/CarminaIdle"));
 				}
