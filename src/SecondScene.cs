@@ -153,9 +153,9 @@ public class SecondScene : MonoBehaviour {
 	
 		
 		if ( is300Candies ) {
-			// At most ten shrink steps, one every 8 seconds, taking the edge height from 0.4 down
-			// to 0.4 - 10 * 0.05 = -0.1.
-			if(maxDif < 10) {
+			// At most seven shrink steps, one every 8 seconds, taking the edge height from 0.4 down
+			// to 0.4 - 7 * 0.05 = 0.05.
+			if(maxDif < 7) {
 				after300 += Time.deltaTime;
 				if(after300 >= 8) {
 					after300 = 0;

@@ -52,6 +52,21 @@ public class CandyGameTests {
 		Assert.DoesNotContain("ScoreScene", play.Do("wait 3"));
 	}
 
+	[Fact]
+	public void AtExactly200TheTopEdgeThinsEveryEightSecondsButKeepsSomeHeight() {
+		Play play = new Play("CandyScene");
+		play.Do("wait 0.1", "key A", "key A");
+		Transform top = GameObject.FindGameObjectWithTag("Top").transform;
+		Assert.Equal(0.4f, top.localScale.y, 3);
+		// The rush shields the kid from clay for the 80 seconds of ten steps.
+		for (int i = 0; i < 4100; i++) {
+			CandyGameGUI.isSugarRush = true;
+			play.Do("wait 0.02");
+		}
+		Assert.Equal("CandyScene", Application.loadedLevelName);
+		Assert.Equal(0.05f, top.localScale.y, 3);
+	}
+
 	[Theory]
 	[InlineData(0, "tap 100 700", "tap 600 700", "drag 300 700 400 700")]
 	[InlineData(1, "drag 300 700 200 700", "drag 300 700 400 700", "tap 100 700")]
