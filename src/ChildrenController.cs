@@ -293,6 +293,7 @@ public class ChildrenController : MonoBehaviour {
 				if(Input.GetMouseButtonDown(0)){
 					initSwipe = Input.mousePosition.x;
 					startTime = true;
+					timeSwipe = 0;
 				}
 				if(idle||yumm){
 					finalSwipe = Input.mousePosition.x;
@@ -307,8 +308,8 @@ public class ChildrenController : MonoBehaviour {
 								swipe = 0;
 							}
 						}
+						timeSwipe = 0;
 					}
-					timeSwipe = 0;
 				}
 			}
 			//--------------------TOUCH MOVEMENT-----------------// 
