@@ -17,9 +17,12 @@ public class CFX_AutoDestructShuriken : MonoBehaviour {
 	IEnumerator CheckIfAlive () {
 		yield return new WaitForSeconds(0.5f);
 
-			// The effect is destroyed half a second after it is enabled, whatever OnlyDeactivate
-			// is set to.
-			DestroyImmediate(this.gameObject);
+			// Half a second after it is enabled the effect is destroyed, or only deactivated
+			// when OnlyDeactivate is set.
+			if (OnlyDeactivate)
+				this.gameObject.SetActive(false);
+			else
+				DestroyImmediate(this.gameObject);
 	}
 
 }
