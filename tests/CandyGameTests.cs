@@ -58,7 +58,7 @@ public class CandyGameTests {
 		play.Do("wait 0.1", "key A", "key A");
 		Transform top = GameObject.FindGameObjectWithTag("Top").transform;
 		Assert.Equal(0.4f, top.localScale.y, 3);
-		// The rush shields the kid from clay for the 80 seconds of ten steps.
+		// The rush shields the kid from clay for 82 seconds, past the ten 8-second steps the edge once took.
 		for (int i = 0; i < 4100; i++) {
 			CandyGameGUI.isSugarRush = true;
 			play.Do("wait 0.02");
