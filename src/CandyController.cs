@@ -47,7 +47,7 @@ public class CandyController : MonoBehaviour {
 						if (gameObject.tag != "pinata") {
 								// The random values from 25 to 180 are multiplied by pi/180, so
 								// each fixed step turns about 0.44 to 3.1 degrees per axis.
-								transform.Rotate (rx * 0.0174532925f, ry * 0.0174532925f, rz * 0.0174532925f);
+								transform.Rotate (rx * Mathf.Deg2Rad, ry * Mathf.Deg2Rad, rz * Mathf.Deg2Rad);
 						}
 						if (isBottomHit)
 								DestroyImmediate (gameObject);
@@ -57,7 +57,7 @@ public class CandyController : MonoBehaviour {
 						// SecondScene.vel table.
 						transform.Translate (0, -6 * Time.deltaTime, 0);
 						if (gameObject.tag != "pinata") {
-								transform.Rotate (rx * 0.0174532925f, ry * 0.0174532925f, rz * 0.0174532925f);
+								transform.Rotate (rx * Mathf.Deg2Rad, ry * Mathf.Deg2Rad, rz * Mathf.Deg2Rad);
 						}
 						if (isBottomHit)
 								DestroyImmediate (gameObject);
