@@ -234,8 +234,8 @@ public class CandyGameGUI : MonoBehaviour {
 		str = candyScore.ToString();
 		scoreArray = str.ToCharArray();
 
-						// The first two cases parse each char and the larger ones subtract 48, the
-						// '0' code; both turn '7' into 7.
+						// The first two cases parse each char and the larger ones subtract '0';
+						// both turn '7' into 7.
 						if (candyScore <= 9) 
 						{
 							number4 = int.Parse(scoreArray[0].ToString());
@@ -248,15 +248,15 @@ public class CandyGameGUI : MonoBehaviour {
 							number2	= 0;
 							number1 = 0;						
 						}else if (candyScore <= 999) {
-							number4 = scoreArray[2] - 48;
-							number3 = scoreArray[1] - 48;
-							number2 = scoreArray[0] - 48;
+							number4 = scoreArray[2] - '0';
+							number3 = scoreArray[1] - '0';
+							number2 = scoreArray[0] - '0';
 							number1 = 0;						
 						} else {
-							number4 = scoreArray[3] - 48;
-							number3 = scoreArray[2] - 48;
-							number2 = scoreArray[1] - 48;
-							number1 = scoreArray[0] - 48;
+							number4 = scoreArray[3] - '0';
+							number3 = scoreArray[2] - '0';
+							number2 = scoreArray[1] - '0';
+							number1 = scoreArray[0] - '0';
 		
 				}
 
