@@ -19,12 +19,12 @@ public class SecondScene : MonoBehaviour {
 	float  div;
 	float  count;
 	float  fallCount;
-	bool   is300Candies;
+	bool   is200Candies;
 	float  fall;
 	int    i;
 	string info;
 	Vector3 scale;
-	float after300;
+	float after200;
 	int maxDif;
 	
 	void Start () {
@@ -33,13 +33,13 @@ public class SecondScene : MonoBehaviour {
             Instantiate(Resources.Load("Prefabs/Audio2"));
 		}
 		isStartGame = false;
-		after300 = 0;
+		after200 = 0;
 		maxDif = 0;
 		StartCoroutine(Wait());
 		OCAAT = true;
 		score = 0;
 		i = 0;
-		is300Candies = false;
+		is200Candies = false;
 		fallCount = 0;
 		fall = 0.9f;
 		vel = new float[3] {6,7,8};
@@ -144,21 +144,21 @@ public class SecondScene : MonoBehaviour {
 		}
 
 		// Fires once, only if score hits exactly 200 on some frame; a jump past 200 skips it.
-		if (score == 200 && !is300Candies) {
-			is300Candies = true;
+		if (score == 200 && !is200Candies) {
+			is200Candies = true;
 			scale = edge.GetComponent<Transform>().localScale;
 			scale.y = 0.4f;
 			edge.GetComponent<Transform>().localScale = scale;
 		}
 	
 		
-		if ( is300Candies ) {
+		if ( is200Candies ) {
 			// At most seven shrink steps, one every 8 seconds, taking the edge height from 0.4 down
 			// to 0.4 - 7 * 0.05 = 0.05.
 			if(maxDif < 7) {
-				after300 += Time.deltaTime;
-				if(after300 >= 8) {
-					after300 = 0;
+				after200 += Time.deltaTime;
+				if(after200 >= 8) {
+					after200 = 0;
 					maxDif++;
 					scale = edge.GetComponent<Transform>().localScale;
 					scale.y -= 0.05f;
