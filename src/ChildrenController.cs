@@ -14,7 +14,7 @@ public class ChildrenController : MonoBehaviour {
 	public bool											endYumm;
 	public bool											endIdle;
 	public static int 									hp; 					//Children hp
-	public static bool 									noDamage;				//To know if the children recive and receive damage
+	public static bool 									noDamage;				//To know if the children receive damage
 	public static int 									rail; 					//Is the children rail
 	public GameObject 									particlesShine; 		//Splash Prefab
 	public GameObject 									particlesSugaRush; 		//Sugar Rush particles
