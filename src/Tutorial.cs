@@ -136,7 +136,7 @@ public class Tutorial : MonoBehaviour {
 		// FixedUpdate pushes the pivot toward this point.
 		centerPointRight = Camera.mainCamera.ScreenToWorldPoint(new
 		                                                        Vector3(Camera.mainCamera.pixelWidth*2.2f,Camera.mainCamera.pixelHeight/2,
-		                                                                Camera.mainCamera.nearClipPlane+10));;
+		                                                                Camera.mainCamera.nearClipPlane+10));
 		screenW   = Screen.width;
 		screenH   = Screen.height;		
 		heightPor = screenH/960;
